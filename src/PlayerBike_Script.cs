@@ -16,8 +16,8 @@ public class PlayerBike_Script : MonoBehaviour{
 	public GUISkin skin;
 	int jetVelocity = 60;
 	
-	int distanceCovered;
-	int distanceCounter;
+	float distanceCovered;
+	float distanceCounter;
 	
 	bool showSpeedCounter;
 	
@@ -74,11 +74,11 @@ public class PlayerBike_Script : MonoBehaviour{
 			if(PlayerPrefs.GetInt("isInSurvivalMode") == 1 && healthBarWidth == 0){
 				Application.LoadLevel("gameOverScene");
 			}
+			
+			// Added once per frame of the race, so distance depends on frame count.
+			distanceCovered += distanceCounter;
 		}
-		// Added once per frame, whether or not the race has started, so distance depends on frame
-		// count.
-		distanceCovered += distanceCounter;
-		PlayerPrefs.SetInt("DistanceCovered",distanceCovered);
+		PlayerPrefs.SetInt("DistanceCovered",(int)distanceCovered);
 	}
 	
 	public virtual void OnGUI (){
@@ -180,14 +180,12 @@ public class PlayerBike_Script : MonoBehaviour{
 	
 	public virtual void IncreaseSpeedCounter (){
 		// Speed goes 60, 70 … 120, reached after six raises (180 s). Each raise halves
-		// distanceCounter with int truncation, 3 then 1 then 0, and after that distance stops
-		// growing.
+		// distanceCounter, 3 then 1.5 then 0.75 …, so distance keeps growing, more slowly.
 		if(jetVelocity < 120){
 			jetVelocity += 10;
-			distanceCounter = (int)(distanceCounter * 0.5f);
+			distanceCounter = distanceCounter * 0.5f;
+			showSpeedCounter = true;
 		}
-		
-		showSpeedCounter = true;
 	}
 	
 	public virtual IEnumerator disableSpeedCounter (){

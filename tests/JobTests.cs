@@ -109,12 +109,12 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void SpeedStopsAt120AndDistanceStopsGrowing (){
+	public void SpeedStopsAt120AndDistanceKeepsGrowing (){
 		Play("set isInSurvivalMode 1", "load gamePlayScene", "wait 211");
 		Assert.Equal(120, Bike.rigidbody.velocity.z);
 		var distance = PlayerPrefs.GetInt("DistanceCovered");
 		Play("wait 0.5");
-		Assert.Equal(distance, PlayerPrefs.GetInt("DistanceCovered"));
+		Assert.True(PlayerPrefs.GetInt("DistanceCovered") > distance);
 	}
 
 	[Fact]
