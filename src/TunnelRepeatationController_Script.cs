@@ -14,7 +14,7 @@ public class TunnelRepeatationController_Script : MonoBehaviour{
 	private GameObject nxtTunnel_Pivot;
 	private GameObject goTunnel;
 	
-	private bool changeRotationofNextTunne;
+	private bool changeRotationOfNextTunnel;
 	
 	public virtual void Start (){
 		// The next tunnel goes 2161 units further along z, with this tunnel's rotation.
@@ -28,16 +28,16 @@ public class TunnelRepeatationController_Script : MonoBehaviour{
 	}
 	
 	public virtual void OnTriggerEnter ( Collider other  ){
-		if(((Object)(other.collider)).name == "bikeCollider"){
-			goTunnel = ((GameObject)(Object)Instantiate(tunnel_next,tunnel_next_Position,tunnel_next_rotation));
+		if(other.collider.name == "bikeCollider"){
+			goTunnel = (GameObject)Instantiate(tunnel_next,tunnel_next_Position,tunnel_next_rotation);
 			nxtTunnel_Pivot = goTunnel.transform.GetChild(0).gameObject;
-			changeRotationofNextTunne = true;
+			changeRotationOfNextTunnel = true;
 		}
 	}
 	
 	public virtual void Update (){
 		// After a spawn, the new pivot copies this pivot's z roll every frame from then on.
-		if(changeRotationofNextTunne == true){
+		if(changeRotationOfNextTunnel == true){
 			nxtTunnel_Pivot.transform.eulerAngles = new Vector3(
 				nxtTunnel_Pivot.transform.eulerAngles.x , 
 				nxtTunnel_Pivot.transform.eulerAngles.y , 
