@@ -41,7 +41,7 @@ public class PlayerBike_Script : MonoBehaviour{
 		
 		// The sound controller is carried over from the startup scene. If it is absent this
 		// returns null and the next line throws.
-		startUpSoundController = ((StartUpSoundController_Script)(Object)GameObject.FindObjectOfType((typeof(StartUpSoundController_Script))));
+		startUpSoundController = (StartUpSoundController_Script)GameObject.FindObjectOfType(typeof(StartUpSoundController_Script));
 		startUpSoundController.SendMessage("setGamePlayBGMusic");
 		
 		jetVelocity = 60;
@@ -56,12 +56,11 @@ public class PlayerBike_Script : MonoBehaviour{
 			
 				// Keeps the follow point's z level with the bike; its x and y stay where they were
 				// set.
-				float playerFPS_PosX = this.transform.position.z;
 				GameObject.Find("bikeFollowPoint").transform.position 
 				= new Vector3(
 					GameObject.Find("bikeFollowPoint").transform.position.x, 
 					GameObject.Find("bikeFollowPoint").transform.position.y, 
-					playerFPS_PosX);
+					this.transform.position.z);
 			
 			
 			//adding velocity in the forward direction

@@ -15,17 +15,17 @@ public class StartUpSoundController_Script : MonoBehaviour{
 	
 	public virtual void Start (){
 		
-		bgMusic = ((AudioSource)(this.gameObject.AddComponent(typeof(AudioSource))));
+		bgMusic = this.gameObject.AddComponent<AudioSource>();
 		bgMusic.loop = true;
 		bgMusic.clip = bgMusic_MenuClip;
 		bgMusic.volume = 0.5f;
 		bgMusic.Play();
 		
-		buttonSound = ((AudioSource)(this.gameObject.AddComponent(typeof(AudioSource))));
+		buttonSound = this.gameObject.AddComponent<AudioSource>();
 		buttonSound.clip = buttonSound_Clip;
 		buttonSound.volume = 0.5f;
 		
-		hurdlesSound = ((AudioSource)(this.gameObject.AddComponent(typeof(AudioSource))));
+		hurdlesSound = this.gameObject.AddComponent<AudioSource>();
 		hurdlesSound.clip = hurdlesSound_Clip;
 		hurdlesSound.volume = 0.5f;
 		

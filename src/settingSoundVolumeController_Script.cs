@@ -38,7 +38,7 @@ public class settingSoundVolumeController_Script : MonoBehaviour{
 		
 		
 		// Carried over from the startup scene, and every button here sends to it.
-		startUpSoundController = ((StartUpSoundController_Script)(Object)GameObject.FindObjectOfType((typeof(StartUpSoundController_Script))));
+		startUpSoundController = (StartUpSoundController_Script)GameObject.FindObjectOfType(typeof(StartUpSoundController_Script));
 	}
 	
 	public virtual void Update (){
@@ -59,7 +59,7 @@ public class settingSoundVolumeController_Script : MonoBehaviour{
 		GUI.matrix = Matrix4x4.TRS (Vector3.zero, Quaternion.identity, scale);
 		GUI.skin.label.fontSize = 30;
 		
-		GUI.Box(new Rect(0 , 0 , 1024 , 768), string.Empty, bgLayerStyle);
+		GUI.Box(new Rect(0 , 0 , originalWidth , originalHeight), string.Empty, bgLayerStyle);
 		
 		if(GUI.Button(new Rect(10 , 680 , 66 , 78), string.Empty, backButtonStyle)){
 			// The controller survives the scene load, so the click still plays.
