@@ -64,7 +64,7 @@ public class Timer_Script : MonoBehaviour{
 		// drops below 1.
 		displaySeconds = (int)(countDown % 60);
 		if(countDown < 1){
-			if(countDown < 1 && isInStart == true){
+			if(isInStart == true){
 				countDownText = "GO";
 				GUI.Label(new Rect(485,180,140,300),countDownText , timerStyle);
 				isInStart = false;
